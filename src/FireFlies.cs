@@ -1,0 +1,74 @@
+using UnityEngine;
+
+/// <summary>
+/// Makes a firefly wander around its start point by summing two sine waves per axis.
+/// </summary>
+public class FireFlies : MonoBehaviour
+{
+    Vector3 origin;
+    Vector3 originScale;
+
+    float speed;
+
+    float speedx;
+    float speedy;
+    float x;
+    float y;
+    float xOff;
+    float yOff;
+
+    void Awake()
+    {
+        origin = transform.position;
+
+        originScale = transform.localScale;
+        // Scale and roll are randomised once so flies do not look alike.
+        originScale.x += Random.Range(-0.1f, 0.1f);
+        originScale.z += Random.Range(-0.1f, 0.1f);
+        
+        float rot = Random.Range(0, 360);
+        transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, rot);
+
+        transform.localScale = originScale;
+        
+        speedx = Random.Range(-1f, 1f);
+        speedy = Random.Range(-1f, 1f);
+        x = Random.Range(-1f, 1f);
+        y = Random.Range(-1f, 1f);
+        xOff = Random.Range(-2f, 2f);
+        yOff = Random.Range(-2f, 2f);
+
+        // Random sign on speed lets half the flies run their waves in reverse.
+        int _moveDir = Random.Range(0, 2);
+
+        if (_moveDir == 0)
+        {
+            speed = Random.Range(1f, 2f);
+        }
+
+        if (_moveDir == 1)
+        {
+            speed = Random.Range(-1f, -2f);
+        }
+        
+    }
+
+    void Update()
+    {
+        float _Xtime = Time.time + xOff;
+        float _Ytime = Time.time + yOff;
+
+        speedx = Mathf.Sin(_Xtime * speed);
+        speedy = Mathf.Sin(_Ytime * speed);
+
+        // Second sine with a random frequency factor breaks the regular pattern; each axis stays
+        // within 2 units of the origin.
+        speedx += Mathf.Sin(_Xtime * x * speed);
+        speedy += Mathf.Sin(_Ytime * y * speed);
+
+        Vector3 newPos = new Vector3(origin.x + speedx, origin.y + speedy, origin.z);
+
+        transform.position = newPos;
+    }
+
+}

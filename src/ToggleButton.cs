@@ -1,0 +1,75 @@
+using UnityEngine;
+
+
+/**
+	Class used for the settings toggle buttons on / off
+*/
+public class ToggleButton : MonoBehaviour 
+{
+	/**
+		Graphic used in selecting times on / off
+	*/
+	public GameObject myGraphic;
+	
+	/**
+		Up material for button
+	*/
+	public Material bUp;
+	
+	
+	/**
+		Down material for button
+	*/
+	public Material bDown;
+	
+	
+	/// <summary>
+	/// onOff starts false, so the first toggle shows the down material.
+	/// </summary>
+	private bool onOff;
+	private bool tapped;
+	// Use this for initialization
+	void Start () 
+	{
+	
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+		// Reacts only while two or more touches are down, and then reads the first touch.
+		if (Input.touchCount > 1 && !tapped)
+		{
+			tapped = true;
+			Ray inputRay = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+		
+			// Any collider within 5 units toggles this button, not only its own.
+			if (Physics.Raycast(inputRay, 5))
+			{
+				Toggle();
+			}
+		}
+		
+		// Re-arms only once every touch is released.
+		if (Input.touchCount == 0)
+			tapped = false;
+	}
+	
+	/**
+		Toggle Method for the Toggle Buttons.
+	*/
+	
+	void Toggle()
+	{
+		if (onOff)
+		{
+			myGraphic.renderer.material = bUp;
+			onOff = !onOff;
+		}
+		else
+		{
+			myGraphic.renderer.material = bDown;
+			onOff = !onOff;
+		}
+	}
+}
