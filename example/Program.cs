@@ -17,6 +17,23 @@ public static class ExampleLevel
         return g;
     }
 
+    /// <summary>The bear with its five sprites, the falling one with its Tile.</summary>
+    public static Bear MakeBear(Vector3 position, Bear.directions direction)
+    {
+        var bear = Box("Bear", position, new Vector3(3, 4.8f, 2), "Bear");
+        bear.AddComponent<Rigidbody>();
+        bear.AddComponent<AudioSource>();
+        var script = bear.AddComponent<Bear>();
+        script.direction = direction;
+        script.G_walking = Box("Walking", position, Vector3.zero, "Untagged", bear);
+        script.G_balloon = Box("Balloon", position, Vector3.zero, "Untagged", bear);
+        script.G_hopping = Box("Hopping", position, Vector3.zero, "Untagged", bear);
+        script.G_falling = Box("Falling", position, Vector3.zero, "Untagged", bear);
+        script.G_falling.AddComponent<Tile>();
+        script.G_climbing = Box("Climbing", position, Vector3.zero, "Untagged", bear);
+        return script;
+    }
+
     public static void Build()
     {
         var camera = Box("Main Camera", new Vector3(0, 6, -12), Vector3.zero, "MainCamera");
@@ -35,17 +52,7 @@ public static class ExampleLevel
             ground.newTile = tile;
         }
 
-        var bear = Box("Bear", new Vector3(0, 4.4f, 0), new Vector3(3, 4.8f, 2), "Bear");
-        bear.AddComponent<Rigidbody>();
-        bear.AddComponent<AudioSource>();
-        var script = bear.AddComponent<Bear>();
-        script.direction = Bear.directions.left_to_right;
-        script.G_walking = Box("Walking", bear.transform.position, Vector3.zero, "Untagged", bear);
-        script.G_balloon = Box("Balloon", bear.transform.position, Vector3.zero, "Untagged", bear);
-        script.G_hopping = Box("Hopping", bear.transform.position, Vector3.zero, "Untagged", bear);
-        script.G_falling = Box("Falling", bear.transform.position, Vector3.zero, "Untagged", bear);
-        script.G_falling.AddComponent<Tile>();
-        script.G_climbing = Box("Climbing", bear.transform.position, Vector3.zero, "Untagged", bear);
+        MakeBear(new Vector3(0, 4.4f, 0), Bear.directions.left_to_right);
 
         Box("Key", new Vector3(-6, 4.4f, 0), new Vector3(2, 2, 2)).AddComponent<Key>();
         Box("Door", new Vector3(-14, 6, 0), new Vector3(8, 8, 4)).AddComponent<ExitDoor>();

@@ -100,7 +100,7 @@ namespace UnityEngine
     /// <summary>Records the text of each label drawn in the frame.</summary>
     public static class GUI
     {
-        public static void Label(Rect position, string text, GUIStyle style) { Host.labels.Add(text); }
+        public static void Label(Rect position, string text, GUIStyle style) { Host.labels.Add(text); Host.labelRects.Add(position); }
     }
 
     public static class Debug
