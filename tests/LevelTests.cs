@@ -216,4 +216,126 @@ public class LevelTests : SceneTest
         Frames(1.5f);
         Assert.False(bear.GetMovement());
     }
+
+    static Overlay Overlay() { return Find<GameLevelManager>("_GAME_LEVEL_MANAGER").pause_ovr.GetComponent<Overlay>(); }
+
+    void WalkingLeft() { Find<Bear>("Bear").direction = Bear.directions.right_to_left; }
+
+    [Fact]
+    public void AKeyIsCountedOnceAndShrinksTowardTheBearThenTheDoorWins()
+    {
+        Level(WalkingLeft);
+        Frames(1);
+        Assert.Equal(1, manager.GetKeyCount());
+        Assert.Equal(1, Find<LevelStatistics>("LevelStats").collectedKeys);
+        Assert.Equal(35, Shown("1"));
+        Assert.True(GameObject.Find("Key").transform.localScale.x < 0.5f);
+        Frames(0.5f);
+        Assert.Null(GameObject.Find("Key"));
+        Assert.Equal(1, manager.GetKeyCount());
+        Frames(1.4f);
+        Assert.Equal(1, Time.timeScale);
+        Frames(0.4f);
+        Assert.Equal(0, Time.timeScale);
+        Assert.True(Overlay().Congrats.activeInHierarchy && Overlay().NextLevel.activeInHierarchy);
+        Assert.False(GameObject.Find("Pause") != null || GameObject.Find("ENTITIES") != null);
+        Assert.Equal(9, Shown("1"));
+        Assert.Equal(1, PlayerPrefs.GetInt("STG_1-LVL_1_KeyCount"));
+        Assert.Equal(1, PlayerPrefs.GetInt("STG_1-LVL_1_CompleteCount"));
+    }
+
+    [Fact]
+    public void LeavingTheDoorEarlierShowsNothing()
+    {
+        Level(() => { WalkingLeft(); ((BoxCollider)GameObject.Find("Door").collider).size = new Vector3(2, 8, 4); });
+        Frames(5);
+        Assert.False(Overlay().gameObject.activeInHierarchy);
+        Assert.Equal(1, Time.timeScale);
+    }
+
+    [Theory]
+    [InlineData(1, 3, 0, true)]
+    [InlineData(1, 5, 9, false)]
+    [InlineData(1, 5, 10, true)]
+    [InlineData(2, 10, 19, false)]
+    [InlineData(2, 10, 20, true)]
+    [InlineData(1, 15, 29, false)]
+    [InlineData(1, 15, 30, true)]
+    [InlineData(1, 20, 99, false)]
+    [InlineData(0, 10, 99, false)]
+    public void NextLevelShowsOnlyWhenTheStageHasTheKeysForTheNextGate(int stage, int level, int stageKeys, bool shown)
+    {
+        Level();
+        var stats = Find<LevelStatistics>("LevelStats");
+        stats.stageNum = stage;
+        stats.levelNum = level;
+        PlayerPrefs.SetInt("Stage" + stage + "Keys", stageKeys);
+        PlayerPrefs.SetInt("STG_1-LVL_1_KeyCount", 2);
+        manager.pause_ovr.SetActiveRecursively(true);
+        Overlay().DisplayScreen("Win");
+        Assert.Equal(shown, Overlay().NextLevel.activeInHierarchy);
+        Assert.Equal(shown ? 0 : 6, Overlay().MainMenu.transform.position.x + 6);
+        Assert.Equal(2, PlayerPrefs.GetInt("STG_1-LVL_1_KeyCount"));
+    }
+
+    [Fact]
+    public void StayingOnATrapShowsTheStuckScreenAndSteppingOffStartsTheCountAgain()
+    {
+        Level();
+        Frames(2.5f);
+        bear.transform.position = new Vector3(4, 4.4f, 0);
+        Frames(2);
+        Assert.Equal(1, Time.timeScale);
+        Frames(0.7f);
+        Assert.Equal(0, Time.timeScale);
+        Assert.True(Overlay().Stuck.activeInHierarchy && Overlay().TryAgain.activeInHierarchy);
+        Assert.Equal(1, PlayerPrefs.GetInt("STG_1-LVL_1_StuckCount"));
+    }
+
+    [Fact]
+    public void PauseStopsTheBearAndResumeBringsTheControlsBack()
+    {
+        Level(() => Find<GameLevelManager>("_GAME_LEVEL_MANAGER").pauseButton = ExampleLevel.Box("Pause Button", new Vector3(-16, 14, -8), new Vector3(3, 3, 1), "Untagged", GameObject.Find("NAVIGATION")));
+        Frames(0.5f);
+        Click(-16, 14);
+        float x = bear.transform.position.x;
+        Frames(1);
+        Assert.Equal(x, bear.transform.position.x);
+        Assert.True(Overlay().Pause.activeInHierarchy && Overlay().resumeButton.activeInHierarchy);
+        Assert.Null(GameObject.Find("ENTITIES"));
+        Click(0, 2);
+        Frames(1);
+        Assert.False(Overlay().Pause.activeInHierarchy);
+        Assert.NotNull(GameObject.Find("ENTITIES"));
+        Assert.True(bear.transform.position.x > x + 4);
+    }
+
+    [Fact]
+    public void WhileTheToolTipShowsTheBearStandsStillUntilAClick()
+    {
+        GameObject tip = null;
+        Level(() => tip = ExampleLevel.Box("ToolTip", new Vector3(0, 6, -9), Vector3.zero));
+        tip.AddComponent<ToolTip>();
+        Frames(0.5f);
+        float x = bear.transform.position.x;
+        Frames(0.5f);
+        Assert.Equal(x, bear.transform.position.x);
+        Click(-20, 6);
+        Assert.False(tip.activeInHierarchy);
+        Frames(1);
+        Assert.Equal(x + 4, bear.transform.position.x, 0);
+    }
+
+    [Fact]
+    public void StartingALevelMakesItsAnalyticObject()
+    {
+        Level(() =>
+        {
+            var analytic = new GameObject(ExampleLevel.Name + "_Analytic");
+            Host.MakePrefab(analytic);
+            new GameObject("Analytics").AddComponent<CreateLevelAnalytics>().levelAnalytic = analytic.transform;
+        });
+        Host.Frame(0.02f);
+        Assert.NotNull(GameObject.Find(ExampleLevel.Name + "_Analytic(Clone)"));
+    }
 }
