@@ -37,9 +37,10 @@ public abstract class SceneTest
     /// <summary>A press of the left mouse button at a world point, then the release.</summary>
     protected static void Click(float x, float y)
     {
-        Host.SetMouse(Screen(x, y), true);
+        Vector3 point = Screen(x, y);
+        Host.SetMouse(point, true);
         Host.Frame(0.02f);
-        Host.SetMouse(Screen(x, y), false);
+        Host.SetMouse(point, false);
         Host.Frame(0.02f);
     }
 
