@@ -62,7 +62,10 @@ public class BearTests : SceneTest
     public void TrampolineAheadKeepsItWalkingOverTheEdgeWithAPush()
     {
         Scene(0, 4.4f, true, () => { Ground(-20, 4, 2); Ground(4, 30, -14); ExampleLevel.Box("Cushion", new Vector3(6, -13, 0), new Vector3(4, 2, 4), "ENT_Trampo").collider.isTrigger = true; });
-        Frames(4);
+        Frames(1.1f);
+        Assert.Equal("Falling", Shown());
+        Assert.True(bear.G_falling.renderer.material.GetTextureOffset("_MainTex").x < 0.14f);
+        Frames(3);
         Assert.True(bear.GetMovement());
         Assert.Equal(-11.6f, bear.transform.position.y, 1);
     }

@@ -290,6 +290,10 @@ public class LevelTests : SceneTest
         Assert.Equal(0, Time.timeScale);
         Assert.True(Overlay().Stuck.activeInHierarchy && Overlay().TryAgain.activeInHierarchy);
         Assert.Equal(1, PlayerPrefs.GetInt("STG_1-LVL_1_StuckCount"));
+        Click(0, 0);
+        Assert.Equal(1, Time.timeScale);
+        Frames(0.5f);
+        Assert.True(Find<Bear>("Bear").transform.position.x > 2);
     }
 
     [Fact]

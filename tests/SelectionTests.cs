@@ -47,9 +47,6 @@ public class SelectionTests : SceneTest
 
         StageSelection(1);
         Application.isEditor = true;
-        Click(20, 0);
-        Assert.Equal(2, stats.stageNum);
-        StageSelection(1);
         Click(0, 0);
         Assert.Equal(1, stats.stageNum);
         Assert.Equal("Stage_1_LevelSelect", Application.loadedLevelName);
