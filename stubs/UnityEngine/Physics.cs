@@ -160,6 +160,7 @@ namespace UnityEngine
                 string message = contacts.ContainsKey(pair.Key) ? (pair.Value ? "OnTriggerStay" : null) : (pair.Value ? "OnTriggerEnter" : "OnCollisionEnter");
                 if (message != null) Tell(a, b, message);
             }
+            // A contact that ends because a collider was switched off or its object left the scene sends no exit.
             foreach (var pair in contacts)
             {
                 Collider a = pair.Key.Item1, b = pair.Key.Item2;
