@@ -54,11 +54,9 @@ public static class ExampleLevel
 
         MakeBear(new Vector3(0, 4.4f, 0), Bear.directions.left_to_right);
 
-        Box("Key", new Vector3(-6, 4.4f, 0), new Vector3(2, 2, 2)).AddComponent<Key>();
-        Box("Door", new Vector3(-14, 6, 0), new Vector3(8, 8, 4)).AddComponent<ExitDoor>();
-        Box("Trap", new Vector3(12, 2.5f, 0), new Vector3(4, 1, 2), "Trap").AddComponent<TrapTile>();
-        foreach (GameObject trigger in new[] { GameObject.Find("Key"), GameObject.Find("Door"), GameObject.Find("Trap") })
-            trigger.collider.isTrigger = true;
+        Box("Key", new Vector3(-6, 4.4f, 0), new Vector3(2, 2, 2)).AddComponent<Key>().collider.isTrigger = true;
+        Box("Door", new Vector3(-14, 6, 0), new Vector3(8, 8, 4)).AddComponent<ExitDoor>().collider.isTrigger = true;
+        Box("Trap", new Vector3(12, 2.5f, 0), new Vector3(4, 1, 2), "Trap").AddComponent<TrapTile>().collider.isTrigger = true;
 
         var navigation = new GameObject("NAVIGATION");
         var keyHud = Box("KeyHud", new Vector3(-18, 15, -8), Vector3.zero, "Untagged", navigation).AddComponent<KeyHud>();

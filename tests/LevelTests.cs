@@ -125,7 +125,7 @@ public class LevelTests : SceneTest
         Assert.True(item.activeInHierarchy);
         Assert.Equal(x, item.transform.position.x, 3);
         Assert.Equal(y, item.transform.position.y, type == GameEntity.types.Balloon ? 0 : 3);
-        Assert.Equal(0, manager.balloonQuantity + manager.hopperQuantity + manager.stickQuantity + manager.CushionQuantity + manager.marshMallowQuantity + manager.ladderQuantity - 5);
+        Assert.Equal(5, manager.balloonQuantity + manager.hopperQuantity + manager.stickQuantity + manager.CushionQuantity + manager.marshMallowQuantity + manager.ladderQuantity);
         Assert.Equal(10, Shown("0"));
         Assert.False(GameObject.Find(buttons[(int)type]).collider.enabled);
     }
@@ -150,14 +150,17 @@ public class LevelTests : SceneTest
         Assert.True(GameObject.Find("Marsh Mallow Button").collider.enabled);
     }
 
+    /// <summary>No trap in the bear's way, and a wall 12 high on the right.</summary>
+    static void WallOnTheRight(float x, string tag)
+    {
+        GameObject.Find("Trap").SetActiveRecursively(false);
+        ExampleLevel.Box("Wall", new Vector3(x, 8, 0), new Vector3(4, 12, 4), tag);
+    }
+
     [Fact]
     public void ABalloonFliesTheBearUpAndAlongThenItWalksAgain()
     {
-        Level(() =>
-        {
-            GameObject.Find("Trap").SetActiveRecursively(false);
-            ExampleLevel.Box("Wall", new Vector3(24, 8, 0), new Vector3(4, 12, 4), "Terrain");
-        });
+        Level(() => WallOnTheRight(24, "Terrain"));
         Place(GameEntity.types.Balloon, 8, 1);
         Frames(3);
         Assert.Equal("Balloon", Sprite());
@@ -174,9 +177,8 @@ public class LevelTests : SceneTest
     {
         Level(() =>
         {
-            GameObject.Find("Trap").SetActiveRecursively(false);
+            WallOnTheRight(24, "Untagged");
             ExampleLevel.Box("Ceiling", new Vector3(0, 16, 0), new Vector3(48, 4, 4));
-            ExampleLevel.Box("Wall", new Vector3(24, 8, 0), new Vector3(4, 12, 4));
         });
         Place(GameEntity.types.Hopper, 8, 1);
         int hops = 0;
@@ -194,11 +196,7 @@ public class LevelTests : SceneTest
     [Fact]
     public void ALadderWithAFreeSideAtItsTopIsClimbedAndSteppedOff()
     {
-        Level(() =>
-        {
-            GameObject.Find("Trap").SetActiveRecursively(false);
-            ExampleLevel.Box("Wall", new Vector3(22, 8, 0), new Vector3(4, 12, 4), "Terrain");
-        });
+        Level(() => WallOnTheRight(22, "Terrain"));
         Place(GameEntity.types.Ladder, 16, 7);
         Frames(5);
         Assert.Equal("Climbing", Sprite());
@@ -274,7 +272,7 @@ public class LevelTests : SceneTest
         manager.pause_ovr.SetActiveRecursively(true);
         Overlay().DisplayScreen("Win");
         Assert.Equal(shown, Overlay().NextLevel.activeInHierarchy);
-        Assert.Equal(shown ? 0 : 6, Overlay().MainMenu.transform.position.x + 6);
+        Assert.Equal(shown ? -6 : 0, Overlay().MainMenu.transform.position.x);
         Assert.Equal(2, PlayerPrefs.GetInt("STG_1-LVL_1_KeyCount"));
     }
 

@@ -130,7 +130,7 @@ public class SelectionTests : SceneTest
         Assert.False(locked.unlocked);
         Assert.True(locked.sleeping.activeInHierarchy && !locked.main.activeInHierarchy);
         Assert.Equal("twenty", locked.LockNum.renderer.material.name);
-        Assert.Equal(15, GameObject.FindGameObjectsWithTag("BT_LevelButton").Length - 1 + 6);
+        Assert.Equal(10, GameObject.FindGameObjectsWithTag("BT_LevelButton").Length);
 
         Host.SetKey(KeyCode.Space, true);
         Host.Frame(0.02f);
