@@ -108,7 +108,8 @@ public static class ExampleLevel
     /// <summary>Runs frames of 20 ms for the given number of seconds, or until the overlay shows.</summary>
     public static void Play(float seconds)
     {
-        for (int i = 0; i < seconds * 50 && !GameObject.Find("_GAME_LEVEL_MANAGER").GetComponent<GameLevelManager>().pause_ovr.activeInHierarchy; i++)
+        GameObject overlay = GameObject.Find("_GAME_LEVEL_MANAGER").GetComponent<GameLevelManager>().pause_ovr;
+        for (int i = 0; i < seconds * 50 && !overlay.activeInHierarchy; i++)
             Host.Frame(0.02f);
     }
 

@@ -15,14 +15,6 @@ public class BearTests : SceneTest
         ExampleLevel.Box("Ground", new Vector3((left + right) / 2, top - 2, 0), new Vector3(right - left, 4, 4), tag);
     }
 
-    string Shown()
-    {
-        string shown = "";
-        foreach (GameObject sprite in new[] { bear.G_walking, bear.G_balloon, bear.G_hopping, bear.G_falling, bear.G_climbing })
-            if (sprite.renderer.enabled) shown += sprite.name;
-        return shown;
-    }
-
     [Fact]
     public void FallsLandsWalksTurnsAtAWallAndStopsOverATrap()
     {
@@ -33,10 +25,10 @@ public class BearTests : SceneTest
             ExampleLevel.Box("Trap", new Vector3(-8, 2.5f, 0), new Vector3(4, 1, 2), "Trap").collider.isTrigger = true;
         });
         Frames(0.2f);
-        Assert.Equal("Falling", Shown());
+        Assert.Equal("Falling", Sprite(bear));
         Frames(1.6f);
         Assert.Equal(4.4f, bear.transform.position.y, 1);
-        Assert.Equal("Walking", Shown());
+        Assert.Equal("Walking", Sprite(bear));
         Frames(3.2f);
         Assert.False(bear.GetMovement());
         Frames(5);
@@ -63,7 +55,7 @@ public class BearTests : SceneTest
     {
         Scene(0, 4.4f, true, () => { Ground(-20, 4, 2); Ground(4, 30, -14); ExampleLevel.Box("Cushion", new Vector3(6, -13, 0), new Vector3(4, 2, 4), "ENT_Trampo").collider.isTrigger = true; });
         Frames(1.1f);
-        Assert.Equal("Falling", Shown());
+        Assert.Equal("Falling", Sprite(bear));
         Assert.True(bear.G_falling.renderer.material.GetTextureOffset("_MainTex").x < 0.14f);
         Frames(3);
         Assert.True(bear.GetMovement());

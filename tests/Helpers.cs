@@ -55,5 +55,14 @@ public abstract class SceneTest
         Host.Frame(0.02f);
     }
 
+    /// <summary>The names of the bear's sprites that show.</summary>
+    protected static string Sprite(Bear bear)
+    {
+        string shown = "";
+        foreach (GameObject sprite in new[] { bear.G_walking, bear.G_balloon, bear.G_hopping, bear.G_falling, bear.G_climbing })
+            if (sprite.renderer.enabled) shown += sprite.name;
+        return shown;
+    }
+
     protected static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 }

@@ -100,13 +100,6 @@ public class LevelTests : SceneTest
         return shown;
     }
 
-    string Sprite()
-    {
-        foreach (GameObject sprite in new[] { bear.G_walking, bear.G_balloon, bear.G_hopping, bear.G_falling, bear.G_climbing })
-            if (sprite.renderer.enabled) return sprite.name;
-        return "";
-    }
-
     [Theory]
     [InlineData(GameEntity.types.Balloon, -16, 14)]
     [InlineData(GameEntity.types.Hopper, -16, 4)]
@@ -163,12 +156,12 @@ public class LevelTests : SceneTest
         Level(() => WallOnTheRight(24, "Terrain"));
         Place(GameEntity.types.Balloon, 8, 1);
         Frames(3);
-        Assert.Equal("Balloon", Sprite());
+        Assert.Equal("Balloon", Sprite(bear));
         Assert.True(bear.transform.position.y > 8.5f);
         Frames(4);
         Assert.False(bear.GetMovement());
         Frames(3);
-        Assert.Equal("Walking", Sprite());
+        Assert.Equal("Walking", Sprite(bear));
         Assert.Equal(4.4f, bear.transform.position.y, 1);
     }
 
@@ -190,7 +183,7 @@ public class LevelTests : SceneTest
         }
         Assert.Equal(2, hops);
         Assert.Null(GameObject.Find("Hopper Item(Clone)"));
-        Assert.Equal("Walking", Sprite());
+        Assert.Equal("Walking", Sprite(bear));
     }
 
     [Fact]
@@ -199,9 +192,9 @@ public class LevelTests : SceneTest
         Level(() => WallOnTheRight(22, "Terrain"));
         Place(GameEntity.types.Ladder, 16, 7);
         Frames(5);
-        Assert.Equal("Climbing", Sprite());
+        Assert.Equal("Climbing", Sprite(bear));
         Frames(4);
-        Assert.Equal("Walking", Sprite());
+        Assert.Equal("Walking", Sprite(bear));
         Assert.True(bear.transform.position.x > 22);
         Assert.Equal(16.4f, bear.transform.position.y, 1);
     }

@@ -118,7 +118,7 @@ namespace UnityEngine
     public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight }
     public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, FaceUp, FaceDown }
     public enum RuntimePlatform { LinuxPlayer, IPhonePlayer, Android }
-    public enum SystemLanguage { English, French, German, Unknown }
+    public enum SystemLanguage { English, French, German }
 
     public static class Screen
     {

@@ -85,7 +85,7 @@ namespace UnityEngine
     public static class Physics
     {
         const float Epsilon = 1e-3f;
-        public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+        static readonly Vector3 gravity = new Vector3(0, -9.81f, 0);
         static Dictionary<Tuple<Collider, Collider>, bool> contacts = new Dictionary<Tuple<Collider, Collider>, bool>();
 
         /// <summary>The nearest enabled collider of an active object that the ray enters within its length.</summary>
@@ -140,7 +140,6 @@ namespace UnityEngine
                 if (rb.useGravity) rb.velocity += gravity * dt;
                 Move(rb, all.Where(c => !c.isTrigger && c.Body() != rb).ToList(), dt);
             }
-            all = Colliders();
             var now = new Dictionary<Tuple<Collider, Collider>, bool>();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)
