@@ -33,6 +33,8 @@ public class GameLevelManager : MonoBehaviour {
 	{
 		// A win or stuck screen may have left time stopped in the scene before.
 		Time.timeScale = 1f;
+		// An item with no stock in the scene has its button off from the start.
+		EntityButtonCheck();
 	}
 	
 	void Update()

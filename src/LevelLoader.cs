@@ -110,8 +110,8 @@ public class LevelLoader : MonoBehaviour {
 		GameObject.Find("KeyCounterLevel").GetComponent<KeyHudLevelSelect>().UpdateKeyHUD();
 
 		
-		// Levels are unlocked again only on the 10th and 20th call, not on every key update.
-		if (keyUpdates == 20 || keyUpdates == 10)
+		// Levels are unlocked once, when every button of the stage has added its keys.
+		if (keyUpdates == GameObject.Find("_Level_Selection").GetComponent<LevelSelection>().buttonQuantity)
 		{
 			GameObject[] buttons = GameObject.FindGameObjectsWithTag("BT_LevelButton");
 			foreach (GameObject button in buttons)

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 /// <summary>
@@ -11,5 +12,18 @@ public class LevelStatistics : MonoBehaviour {
 	void Awake()
 	{
 		DontDestroyOnLoad(gameObject);
+	}
+	
+	/// <summary>
+	/// Sets the stage and level from a level scene's name, such as STG_2-LVL_5, also when Next Level loaded it.
+	/// </summary>
+	void OnLevelWasLoaded(int level)
+	{
+		Match name = Regex.Match(Application.loadedLevelName, @"^STG_(\d+)-LVL_(\d+)$");
+		if (name.Success)
+		{
+			stageNum = int.Parse(name.Groups[1].Value);
+			levelNum = int.Parse(name.Groups[2].Value);
+		}
 	}
 }

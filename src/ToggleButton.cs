@@ -43,8 +43,9 @@ public class ToggleButton : MonoBehaviour
 			tapped = true;
 			Ray inputRay = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
 		
-			// Any collider within 5 units toggles this button, not only its own.
-			if (Physics.Raycast(inputRay, 5))
+			// Only this button's own collider within 5 units toggles it.
+			RaycastHit hit;
+			if (Physics.Raycast(inputRay, out hit, 5) && hit.collider == collider)
 			{
 				Toggle();
 			}

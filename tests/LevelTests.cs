@@ -270,6 +270,36 @@ public class LevelTests : SceneTest
     }
 
     [Fact]
+    public void ALevelLoadedByNextLevelChecksItsOwnGate()
+    {
+        Host.Scene("STG_3-LVL_5", ExampleLevel.Build);
+        Level(() => Overlay().NextLevel.GetComponent<BasicButton>().levelToLoad = "STG_3-LVL_5");
+        Find<LevelStatistics>("LevelStats").levelNum = 4;
+        PlayerPrefs.SetInt("Stage3Keys", 4);
+        manager.pause_ovr.SetActiveRecursively(true);
+        Overlay().DisplayScreen("Win");
+        Host.Frame(0.02f);
+        Click(6, 0);
+        Assert.Equal("STG_3-LVL_5", Application.loadedLevelName);
+        Overlay().gameObject.SetActiveRecursively(true);
+        Overlay().DisplayScreen("Win");
+        Assert.False(Overlay().NextLevel.activeInHierarchy);
+    }
+
+    [Fact]
+    public void AnItemButtonWithNoStockMakesNothing()
+    {
+        Level(() => Find<GameLevelManager>("_GAME_LEVEL_MANAGER").hopperQuantity = 0);
+        Frames(0.1f);
+        Vector3 button = GameObject.Find(buttons[(int)GameEntity.types.Hopper]).transform.position;
+        Host.SetMouse(Screen(button.x, button.y), true);
+        Host.Frame(0.02f);
+        Assert.Null(GameObject.Find("Hopper Item(Clone)"));
+        Assert.Equal(0, manager.hopperQuantity);
+        Assert.Equal(10, Shown("0"));
+    }
+
+    [Fact]
     public void StayingOnATrapShowsTheStuckScreenAndSteppingOffStartsTheCountAgain()
     {
         Level();

@@ -51,9 +51,9 @@ public class MenuTests : SceneTest
         Assert.Equal("http://twitter.com/ExampleGamePage", Host.LastURL);
         Click(-left - 2.5f, 9.5f);
         Assert.Equal("http://www.game-site.example/", Host.LastURL);
-        Click(-left - 7.5f, 9.5f);
+        Touch(-left - 7.5f, 9.5f);
         Assert.True(credits.renderer.enabled && credits.collider.enabled);
-        Click(-left - 7.5f, 9.5f);
+        Touch(-left - 7.5f, 9.5f);
         Assert.False(credits.renderer.enabled || credits.collider.enabled);
         Click(0, -6);
         Assert.Equal("StageSelection", Application.loadedLevelName);
@@ -106,24 +106,36 @@ public class MenuTests : SceneTest
         Assert.NotNull(GameObject.Find("AudioSystem"));
     }
 
-    [Fact]
-    public void TheToggleSwapsItsGraphicOnATwoFingerTap()
+    static ToggleButton Toggle(string name, float x)
     {
-        ToggleButton toggle = null;
+        var toggle = Box(name, x, 0, -9, 4, 4).AddComponent<ToggleButton>();
+        toggle.myGraphic = toggle.gameObject;
+        toggle.bUp = new Material();
+        toggle.bDown = new Material();
+        return toggle;
+    }
+
+    [Fact]
+    public void ATwoFingerTapSwapsOnlyTheTappedTogglesGraphic()
+    {
+        ToggleButton sound = null, music = null;
         Load("Settings", () =>
         {
             MainCamera(0, 0);
-            toggle = Box("Sound", 0, 0, -9, 4, 4).AddComponent<ToggleButton>();
-            toggle.myGraphic = toggle.gameObject;
-            toggle.bUp = new Material();
-            toggle.bDown = new Material();
+            sound = Toggle("Sound", 0);
+            music = Toggle("Music", 6);
+            Box("Panel", -6, 0, -9, 4, 4);
         });
         Touch(0, 0, 0, 1);
-        Assert.NotSame(toggle.bDown, toggle.renderer.material);
+        Assert.NotSame(sound.bDown, sound.renderer.material);
         Touch(0, 0, 0, 2);
-        Assert.Same(toggle.bDown, toggle.renderer.material);
+        Assert.Same(sound.bDown, sound.renderer.material);
+        Assert.NotSame(music.bDown, music.renderer.material);
+        Touch(-6, 0, 0, 2);
+        Assert.Same(sound.bDown, sound.renderer.material);
+        Assert.NotSame(music.bDown, music.renderer.material);
         Touch(0, 0, 0, 2);
-        Assert.Same(toggle.bUp, toggle.renderer.material);
+        Assert.Same(sound.bUp, sound.renderer.material);
     }
 
     [Fact]

@@ -142,6 +142,20 @@ public class SelectionTests : SceneTest
         Assert.Equal("StageSelection", Application.loadedLevelName);
     }
 
+    [Theory]
+    [InlineData(1, 20)]
+    [InlineData(0, 15)]
+    public void KeysSpreadOverTheStageOpenTheLastLevelsAtThirty(int lastKey, int open)
+    {
+        int[] keys = { 3, 3, 2, 1, lastKey };
+        for (int i = 1; i <= 10; i++) PlayerPrefs.SetInt("STG_6-LVL_" + i + "_KeyCount", 2);
+        for (int i = 0; i < 5; i++) PlayerPrefs.SetInt("STG_6-LVL_" + (i + 11) + "_KeyCount", keys[i]);
+        LevelSelect(6);
+        Assert.Equal(29 + lastKey, PlayerPrefs.GetInt("Stage6Keys"));
+        Assert.Equal(open, GameObject.FindGameObjectsWithTag("BT_LevelButton").Length);
+        Assert.Equal(open == 20, Level(6, 16).unlocked && Level(6, 20).unlocked);
+    }
+
     [Fact]
     public void StageZeroIsAllOpenAndAClickOnALevelLoadsIt()
     {
