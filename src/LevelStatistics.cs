@@ -19,11 +19,11 @@ public class LevelStatistics : MonoBehaviour {
 	/// </summary>
 	void OnLevelWasLoaded(int level)
 	{
-		Match name = Regex.Match(Application.loadedLevelName, @"^STG_(\d+)-LVL_(\d+)$");
-		if (name.Success)
+		Match scene = Regex.Match(Application.loadedLevelName, @"^STG_(\d+)-LVL_(\d+)$");
+		if (scene.Success)
 		{
-			stageNum = int.Parse(name.Groups[1].Value);
-			levelNum = int.Parse(name.Groups[2].Value);
+			stageNum = int.Parse(scene.Groups[1].Value);
+			levelNum = int.Parse(scene.Groups[2].Value);
 		}
 	}
 }
