@@ -97,9 +97,7 @@ public static class ExampleLevel
         overlay.Navigation = navigation;
         manager.pause_ovr.SetActiveRecursively(false);
 
-        var stats = new GameObject("LevelStats").AddComponent<LevelStatistics>();
-        stats.stageNum = 1;
-        stats.levelNum = 1;
+        new GameObject("LevelStats").AddComponent<LevelStatistics>();
         new GameObject("LevelLoader").AddComponent<LevelLoader>();
     }
 
