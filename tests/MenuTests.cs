@@ -51,8 +51,14 @@ public class MenuTests : SceneTest
         Assert.Equal("http://twitter.com/ExampleGamePage", Host.LastURL);
         Click(-left - 2.5f, 9.5f);
         Assert.Equal("http://www.game-site.example/", Host.LastURL);
-        Touch(-left - 7.5f, 9.5f);
-        Assert.True(credits.renderer.enabled && credits.collider.enabled);
+        Host.SetTouches(new Touch { position = Screen(-left - 7.5f, 9.5f) });
+        for (int frame = 0; frame < 3; frame++)
+        {
+            Host.Frame(0.02f);
+            Assert.True(credits.renderer.enabled && credits.collider.enabled);
+        }
+        Host.SetTouches();
+        Host.Frame(0.02f);
         Touch(-left - 7.5f, 9.5f);
         Assert.False(credits.renderer.enabled || credits.collider.enabled);
         Click(0, -6);
