@@ -111,12 +111,6 @@ namespace UnityEngine
             return Raycast(ray.origin, ray.direction, out hitInfo, distance);
         }
 
-        public static bool Raycast(Ray ray, float distance)
-        {
-            RaycastHit hit;
-            return Raycast(ray.origin, ray.direction, out hit, distance);
-        }
-
         internal static List<Collider> Colliders()
         {
             return Host.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToList();
