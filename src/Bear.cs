@@ -228,8 +228,10 @@ public class Bear : MonoBehaviour {
 				movePos.x += newSpeed * Time.deltaTime;
 			}
 			
-			// These flags only last for one walking frame.
-			justFell = false;
+			// These flags only last for one walking frame; justFell holds from the fall to the first
+			// walking frame after landing.
+			if (state == Bear.states.walking)
+				justFell = false;
 			justhopped = false;
 			keepWalking = false;
 		}

@@ -9,9 +9,9 @@ public class CallAudio : MonoBehaviour
 
 	void Start () 
 	{
-        // Find returns null if no AudioSystem object exists, so GetComponent would fail before the
-        // null check runs.
-        AudioSystem audioSource = GameObject.Find("AudioSystem").GetComponent<AudioSystem>();
+        // Find returns null if no AudioSystem object exists; then there is no track to play.
+        GameObject audioObject = GameObject.Find("AudioSystem");
+        AudioSystem audioSource = audioObject != null ? audioObject.GetComponent<AudioSystem>() : null;
         
         if (audioSource != null)
         {

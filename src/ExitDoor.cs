@@ -28,7 +28,8 @@ public class ExitDoor : MonoBehaviour {
         {
             bearIn = true;
 
-            // Each entry schedules its own check, so repeated entries can run more than one.
+            // Each entry replaces the check that an earlier entry scheduled.
+            CancelInvoke("CallEndGame");
             Invoke("CallEndGame", 1.4f);
         }
 	}

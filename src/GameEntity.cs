@@ -215,7 +215,7 @@ public class GameEntity : MonoBehaviour {
 	}
 	
 	void EndScript(){
-		enabled = true;
+		enabled = false;
 	}
 	//=========================================
 	//Rounding

@@ -23,7 +23,7 @@ public class HopperTrigger : MonoBehaviour {
 				jumpDir = new Vector3(-1,2,0);
 			}
 			//Apply the force
-			rigidbody.velocity = jumpDir * 8;//Speed multiplying
+			bear.rigidbody.velocity = jumpDir * 8;//Speed multiplying
 			// The jumping flag stops a second launch until terrain is touched again.
 			jumping = true;
 		}

@@ -46,8 +46,9 @@ public class Tile : MonoBehaviour
 			// frame until ResetFrames is called.
 			if (count >= frames)
 			{
+				// -1, so the next step shows frame 0 again.
 				if (transform.name != "Falling")
-					count = 0;
+					count = -1;
 			}
 			if (transform.name == "Falling")
 			{if (count >frames )

@@ -37,8 +37,8 @@ public class ToggleButton : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		// Reacts only while two or more touches are down, and then reads the first touch.
-		if (Input.touchCount > 1 && !tapped)
+		// Reacts once a touch is down, and then reads the first touch.
+		if (Input.touchCount > 0 && !tapped)
 		{
 			tapped = true;
 			Ray inputRay = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);

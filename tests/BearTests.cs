@@ -51,6 +51,22 @@ public class BearTests : SceneTest
     }
 
     [Fact]
+    public void LandingBesideADropDoesNotTurnItOnTheFirstWalkingFrame()
+    {
+        Scene(1.5f, 16, true, () => { Ground(-20, 3, 2); Ground(3, 20, -5.77f); });
+        Frames(1.5f);
+        Assert.True(bear.GetMovement());
+    }
+
+    [Fact]
+    public void RunningIntoASolidHopperSideLaunchesIt()
+    {
+        Scene(0, 4.4f, true, () => { Ground(-20, 20, 2); ExampleLevel.Box("Hopper Side", new Vector3(4, 4, 0), new Vector3(1, 4, 2)).AddComponent<HopperTrigger>(); });
+        Frames(0.6f);
+        Assert.True(bear.transform.position.y > 6);
+    }
+
+    [Fact]
     public void TrampolineAheadKeepsItWalkingOverTheEdgeWithAPush()
     {
         Scene(0, 4.4f, true, () => { Ground(-20, 4, 2); Ground(4, 30, -14); ExampleLevel.Box("Cushion", new Vector3(6, -13, 0), new Vector3(4, 2, 4), "ENT_Trampo").collider.isTrigger = true; });

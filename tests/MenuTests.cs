@@ -122,7 +122,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void ATwoFingerTapSwapsOnlyTheTappedTogglesGraphic()
+    public void ATapSwapsOnlyTheTappedTogglesGraphic()
     {
         ToggleButton sound = null, music = null;
         Load("Settings", () =>
@@ -132,12 +132,10 @@ public class MenuTests : SceneTest
             music = Toggle("Music", 6);
             Box("Panel", -6, 0, -9, 4, 4);
         });
-        Touch(0, 0, 0, 1);
-        Assert.NotSame(sound.bDown, sound.renderer.material);
-        Touch(0, 0, 0, 2);
+        Touch(0, 0);
         Assert.Same(sound.bDown, sound.renderer.material);
         Assert.NotSame(music.bDown, music.renderer.material);
-        Touch(-6, 0, 0, 2);
+        Touch(-6, 0);
         Assert.Same(sound.bDown, sound.renderer.material);
         Assert.NotSame(music.bDown, music.renderer.material);
         Touch(0, 0, 0, 2);

@@ -152,6 +152,11 @@ namespace UnityEngine
         {
             Host.invokes.Add(new Host.Invocation { target = this, method = methodName, delay = time });
         }
+
+        public void CancelInvoke(string methodName)
+        {
+            Host.invokes.RemoveAll(i => i.target == this && i.method == methodName);
+        }
     }
 
     /// <summary>Position and scale in a tree; a child follows its parent's position and scale, rotation is ignored.</summary>
