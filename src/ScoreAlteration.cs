@@ -24,8 +24,7 @@ public class ScoreAlteration : MonoBehaviour {
 	
 	void Update () {
 
-        // A touch also reads as the left mouse button, so each press or tap acts only once.
-        if (Input.GetMouseButtonDown(0)) {
+        if (Input.GetMouseButton(0) || Input.touchCount > 0) {
 
             // The mouse ray wins when the button is held; otherwise the first touch is used.
             Ray _ray = Input.GetMouseButton(0) ? Camera.main.ScreenPointToRay(Input.mousePosition) : Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
