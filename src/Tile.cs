@@ -51,8 +51,8 @@ public class Tile : MonoBehaviour
 					count = -1;
 			}
 			if (transform.name == "Falling")
-			{if (count >frames )
-					count = frames;
+			{if (count >=frames )
+					count = frames - 1;
 			}
 		}	
 	}
