@@ -6,34 +6,33 @@ public class ToolTip : MonoBehaviour {
         public int cocknuggets;
 	// Use this for initialization
 	void Start () {
-		Transform myName = transform;
 		// Appends a number between -1000 and 999 to the name, so copies of this tooltip usually
 		// differ by name.
-		myName.name = myName.name + Random.Range(-1000, 1000);
+		transform.name = transform.name + Random.Range(-1000, 1000);
 	}
 
-	float tt;
+	float timer;
 	void PauseGame() {
 		GameObject.Find("Bear").GetComponent<Bear>().speed = 0;
 	}
-	void PaasdadsasdauseGame() {
+	void ResumeGame() {
 		GameObject.Find("Bear").GetComponent<Bear>().speed = 4;
 	}
 	
 	
 	void Update () {
-		tt += Time.deltaTime;
+		timer += Time.deltaTime;
 		// After the first tenth of a second the character is held still every frame while the
 		// tooltip is active.
-		if(tt > 0.1f)
+		if(timer > 0.1f)
 		PauseGame();
 		if(Input.touchCount > 0 && engaged){
 			gameObject.SetActiveRecursively(false);
-			PaasdadsasdauseGame();
+			ResumeGame();
 		}
 		if(Input.GetKeyDown (KeyCode.Mouse0) && engaged){
 			gameObject.SetActiveRecursively(false);
-			PaasdadsasdauseGame();
+			ResumeGame();
 		}
 		// Set at the end of the first frame, so the touch or click that opened the tooltip cannot
 		// close it in that same frame.
