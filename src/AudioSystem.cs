@@ -29,7 +29,7 @@ public class AudioSystem : MonoBehaviour
     {
         // Survives scene changes, so the track already playing carries on between levels.
         DontDestroyOnLoad(gameObject);
-        audioSource = GetComponent<AudioSource>() as AudioSource;
+        audioSource = GetComponent<AudioSource>();
     }
     
     

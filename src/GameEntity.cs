@@ -149,7 +149,7 @@ public class GameEntity : MonoBehaviour {
 					audioSrc.Play ();
 				}
 
-				CameraMovement cameraMove = (CameraMovement)Camera.main.GetComponent<CameraMovement>();
+				CameraMovement cameraMove = Camera.main.GetComponent<CameraMovement>();
 				cameraMove.canMove = true;
 				// Placement re-enables camera movement, which is blocked while dragging.
 				Invoke("EndScript",2f);

@@ -13,7 +13,7 @@ public class HopperTrigger : MonoBehaviour {
 		//Hits the Bear
 		if(!jumping && collider.transform.tag == "Bear"){
 			//Get the bears side
-			Bear bear = ((Bear)collider.gameObject.GetComponent<Bear>());
+			Bear bear = collider.gameObject.GetComponent<Bear>();
 			bool facingRight = bear.GetMovement();
 			//Shoot the bear up in the approriate direction
 			if(facingRight){
@@ -36,7 +36,7 @@ public class HopperTrigger : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider collider){
 		if(collider.tag == "Bear"){
-			Bear bear = (Bear)collider.GetComponent<Bear>();
+			Bear bear = collider.GetComponent<Bear>();
 			// Reports the parent hopper, not this trigger child, to the bear.
 			bear.HopperTouch(true, transform.parent.gameObject);
 		}
@@ -44,7 +44,7 @@ public class HopperTrigger : MonoBehaviour {
 	
 	void OnTriggerExit(Collider collider){
 		if(collider.tag == "Bear"){
-			Bear bear = (Bear)collider.GetComponent<Bear>();
+			Bear bear = collider.GetComponent<Bear>();
 			bear.HopperTouch(false, transform.parent.gameObject);
 		}
 	}//OnTriggerExit

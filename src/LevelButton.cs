@@ -56,9 +56,9 @@ public class LevelButton : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Saved count is keyed by the object name, so renaming a button loses its saved keys.
-		float keys = PlayerPrefs.GetInt(transform.name + "_KeyCount");
+		int keys = PlayerPrefs.GetInt(transform.name + "_KeyCount");
 		// Only 0 to 3 have icons; other counts keep whatever material was set.
-		switch((int)keys){
+		switch(keys){
 			case 0:
 				numIcon.renderer.material = zero;
 				break;
@@ -79,7 +79,7 @@ public class LevelButton : MonoBehaviour {
 		
 		LevelLoader levelLoader = GameObject.Find("LevelLoader").GetComponent<LevelLoader>();
 		// Each button adds its keys to the shared total in Start.
-		levelLoader.allKeys += (int)keys;
+		levelLoader.allKeys += keys;
 		levelLoader.UpdateKeys();
 	}
 	

@@ -34,7 +34,7 @@ public class Stage_Selection_Manager : MonoBehaviour {
 				
 				// The position is stored each frame because the raycast runs only after the finger
 				// lifts, when the touch itself is gone.
-				tapPoint = (Vector3)a.position; // assign finger vector3 position based on screen touch coordinates
+				tapPoint = a.position; // assign finger vector3 position based on screen touch coordinates
 			}
 			// Selection fires on release, not on press, so a drag that exceeds the threshold at
 			// any point cancels it.

@@ -18,7 +18,7 @@ public class Tile : MonoBehaviour
 			Vector3 newCustScale = transform.localScale;
 			
 			// On that one calendar day only, the walking strip is mirrored horizontally.
-			System.DateTime date = (System.DateTime.Now);
+			System.DateTime date = System.DateTime.Now;
 			if (date.Day == 25 && date.Month == 6)
 			{
 				newCustScale.x = -newCustScale.x;
