@@ -574,9 +574,7 @@ public class Bear : MonoBehaviour {
 				{
 					if(state != Bear.states.climbing)
 					{
-						GameObject tempBalloon;
-						tempBalloon = collider.GetComponent<BalloonTrigger>().mainBalloon;
-						BallonTouch(true,tempBalloon);
+						BallonTouch(true,collider.GetComponent<BalloonTrigger>().mainBalloon);
 					}
 					break;
 				}

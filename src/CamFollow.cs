@@ -12,10 +12,9 @@ public class CamFollow : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		Vector3 camLocDump;
-		camLocDump = theBear.transform.position;
+		Vector3 camPos = theBear.transform.position;
 		// Keeps the camera at a fixed depth while tracking the character in x and y.
-		camLocDump.z = -12;
-		Camera.main.transform.position = camLocDump;
+		camPos.z = -12;
+		Camera.main.transform.position = camPos;
 	}
 }

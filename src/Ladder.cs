@@ -21,7 +21,6 @@ public class Ladder : MonoBehaviour {
 		newLocBot2.y += 12;
 		newLocBot2.z = 0;
 		RaycastHit hit;
-		hit = new RaycastHit();
 		//LEFT
 		if(!Physics.Raycast(newLocBot, Vector3.left, out hit, 4f)){
 			

@@ -109,8 +109,7 @@ public class LevelSelection : MonoBehaviour
                 PlayerPrefs.SetInt("STG_" + stageNumber + "-LVL_" + i + "_KeyCount", 0);
             }
 
-            string levelName = Application.loadedLevelName;
-            Application.LoadLevel(levelName);
+            Application.LoadLevel(Application.loadedLevelName);
         }
     }			
 }

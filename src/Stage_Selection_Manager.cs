@@ -47,8 +47,7 @@ public class Stage_Selection_Manager : MonoBehaviour {
 				if(Physics.Raycast ( ray, out hit, 20.0f)){ // check if there is a colliding bit
 					// A level button carries its scene name as its object name.
 					if(hit.collider.tag == "BT_LevelButton") { // make sure we only choose something that will actually work
-						string levelLoad = hit.collider.name;
-						Application.LoadLevel(levelLoad);
+						Application.LoadLevel(hit.collider.name);
 					}
 					else if (hit.collider.tag == "BT_BasicButton"){
 						BasicButton a = hit.collider.GetComponent<BasicButton>();

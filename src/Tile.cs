@@ -37,10 +37,7 @@ public class Tile : MonoBehaviour
 			timer = 0;
 			count++;
 			// Each frame is 1/18 of the texture width, so count 9 gives an offset of 0.5.
-			float tempCounter = (1.0f / 18.0f) * count;
-
-
-			renderer.material.SetTextureOffset ("_MainTex", new Vector2(tempCounter, 0));
+			renderer.material.SetTextureOffset ("_MainTex", new Vector2((1.0f / 18.0f) * count, 0));
 
 			// Non-falling strips loop back to frame 0, while the falling strip holds on its last
 			// frame until ResetFrames is called.
