@@ -7,7 +7,7 @@ using UnityEngine;
 public class LevelLoader : MonoBehaviour {
 	
 	/// <summary>
-	/// isEnabled is never cleared in this class, and line 69 sets it back to true on any frame
+	/// isEnabled is never cleared in this class, and Update sets it back to true on any frame
 	/// without touches.
 	/// </summary>
 	public bool isEnabled;
