@@ -121,21 +121,21 @@ public class Bear : MonoBehaviour {
 			
 			 // Two downward rays from 2 units either side of the feet; only when both find ground
 			 // more than 5 units below does the bear stop moving forward.
-			 Vector3 tempscale = transform.position;
-			 tempscale.x -=2.0f;
-			tempscale.y-=2.4f;
+			 Vector3 leftFoot = transform.position;
+			 leftFoot.x -=2.0f;
+			leftFoot.y-=2.4f;
 			
-			Vector3 tempscale2 = transform.position;
-			tempscale2.x+=2.0f;
-			tempscale2.y-=2.4f;
+			Vector3 rightFoot = transform.position;
+			rightFoot.x+=2.0f;
+			rightFoot.y-=2.4f;
 			
 			
-				RaycastHit hit2 = new RaycastHit();
-				RaycastHit hit3 = new RaycastHit();
+				RaycastHit leftHit = new RaycastHit();
+				RaycastHit rightHit = new RaycastHit();
 			
-			if(Physics.Raycast(tempscale, Vector3.down, out hit2,50) && Physics.Raycast(tempscale2, Vector3.down, out hit3,50))
+			if(Physics.Raycast(leftFoot, Vector3.down, out leftHit,50) && Physics.Raycast(rightFoot, Vector3.down, out rightHit,50))
 			{
-				if(hit2.distance>5.0f && hit3.distance>5.0f)
+				if(leftHit.distance>5.0f && rightHit.distance>5.0f)
 					walk=false;
 				
 				else
@@ -293,28 +293,28 @@ public class Bear : MonoBehaviour {
 			}
 			// fall until one raycast arrives at floor
 			
-			 Vector3 tempscale = transform.position;
-			tempscale.x-=2;
-			tempscale.y-=2.4f;
+			 Vector3 leftFoot = transform.position;
+			leftFoot.x-=2;
+			leftFoot.y-=2.4f;
 			
-			Vector3 tempscale2 = transform.position;
-			tempscale2.x+=2;
-			tempscale2.y-=2.4f;
+			Vector3 rightFoot = transform.position;
+			rightFoot.x+=2;
+			rightFoot.y-=2.4f;
 			
 			
-				RaycastHit hit2 = new RaycastHit();
-				RaycastHit hit3 = new RaycastHit();
+				RaycastHit leftHit = new RaycastHit();
+				RaycastHit rightHit = new RaycastHit();
 						
 			// Landing needs Terrain within 2 units below either foot point; other tags do not end
 			// the fall.
-			if(Physics.Raycast(tempscale, Vector3.down, out hit2,2) && hit2.collider.tag=="Terrain")
+			if(Physics.Raycast(leftFoot, Vector3.down, out leftHit,2) && leftHit.collider.tag=="Terrain")
 			{
 					walk=true;
 					state = Bear.states.walking;
 					SetGraphic();
 			}
 			
-			if(Physics.Raycast(tempscale2, Vector3.down, out hit3,2) && hit3.collider.tag=="Terrain")
+			if(Physics.Raycast(rightFoot, Vector3.down, out rightHit,2) && rightHit.collider.tag=="Terrain")
 			{
 					walk=true;
 					state = Bear.states.walking;

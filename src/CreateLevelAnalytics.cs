@@ -18,8 +18,8 @@ public class CreateLevelAnalytics : MonoBehaviour {
 	{
 		// The analytic prefab has to be named after the scene plus "_Analytic", or a fresh copy
 		// will be made on each Start.
-		var levelAnalytic = GameObject.Find(Application.loadedLevelName + "_Analytic");
-		if (levelAnalytic == null)
+		var existingAnalytic = GameObject.Find(Application.loadedLevelName + "_Analytic");
+		if (existingAnalytic == null)
 		{
 			// Instantiate adds "(Clone)" to the copy's name, so the Find above only matches it if
 			// the name is set somewhere else.

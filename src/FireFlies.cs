@@ -10,10 +10,10 @@ public class FireFlies : MonoBehaviour
 
     float speed;
 
-    float speedx;
-    float speedy;
-    float x;
-    float y;
+    float driftX;
+    float driftY;
+    float frequencyX;
+    float frequencyY;
     float xOff;
     float yOff;
 
@@ -31,10 +31,10 @@ public class FireFlies : MonoBehaviour
 
         transform.localScale = originScale;
         
-        speedx = Random.Range(-1f, 1f);
-        speedy = Random.Range(-1f, 1f);
-        x = Random.Range(-1f, 1f);
-        y = Random.Range(-1f, 1f);
+        driftX = Random.Range(-1f, 1f);
+        driftY = Random.Range(-1f, 1f);
+        frequencyX = Random.Range(-1f, 1f);
+        frequencyY = Random.Range(-1f, 1f);
         xOff = Random.Range(-2f, 2f);
         yOff = Random.Range(-2f, 2f);
 
@@ -58,15 +58,15 @@ public class FireFlies : MonoBehaviour
         float _Xtime = Time.time + xOff;
         float _Ytime = Time.time + yOff;
 
-        speedx = Mathf.Sin(_Xtime * speed);
-        speedy = Mathf.Sin(_Ytime * speed);
+        driftX = Mathf.Sin(_Xtime * speed);
+        driftY = Mathf.Sin(_Ytime * speed);
 
         // Second sine with a random frequency factor breaks the regular pattern; each axis stays
         // within 2 units of the origin.
-        speedx += Mathf.Sin(_Xtime * x * speed);
-        speedy += Mathf.Sin(_Ytime * y * speed);
+        driftX += Mathf.Sin(_Xtime * frequencyX * speed);
+        driftY += Mathf.Sin(_Ytime * frequencyY * speed);
 
-        Vector3 newPos = new Vector3(origin.x + speedx, origin.y + speedy, origin.z);
+        Vector3 newPos = new Vector3(origin.x + driftX, origin.y + driftY, origin.z);
 
         transform.position = newPos;
     }

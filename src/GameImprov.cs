@@ -68,12 +68,12 @@ public class GameImprov : MonoBehaviour
         {
             for (int _level = 1; _level <= 20; _level++)
             {
-                string _string1 = "STG_" + _stage + "-LVL_" + _level;
+                string _levelName = "STG_" + _stage + "-LVL_" + _level;
 
                 if (_stage == 0 && _level > 10)
                     continue;
 
-                LevelStatText += _string1 + "     \t\t\t\t" + PlayerPrefs.GetInt(_string1 + "_LoadCount") + "  \t " + "\t" + PlayerPrefs.GetInt(_string1 + "_RestartCount") + "  \t " + "\t" + PlayerPrefs.GetInt(_string1 + "_StuckCount") + "  \t " + "\t" + PlayerPrefs.GetInt(_string1 + "_CompleteCount") + "  \t " + "\t" + PlayerPrefs.GetInt(_string1 + "_KeyCount") + "\n";
+                LevelStatText += _levelName + "     \t\t\t\t" + PlayerPrefs.GetInt(_levelName + "_LoadCount") + "  \t " + "\t" + PlayerPrefs.GetInt(_levelName + "_RestartCount") + "  \t " + "\t" + PlayerPrefs.GetInt(_levelName + "_StuckCount") + "  \t " + "\t" + PlayerPrefs.GetInt(_levelName + "_CompleteCount") + "  \t " + "\t" + PlayerPrefs.GetInt(_levelName + "_KeyCount") + "\n";
                 if (_stage == 0 && _level == 10)
                     LevelStatText += "\n";
 

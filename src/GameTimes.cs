@@ -32,14 +32,14 @@ public class GameTimes : MonoBehaviour
         {
             for (int _level = 1; _level <= 20; _level++)
             {
-                string _string1 = "STG_" + _stage + "-LVL_" + _level;
+                string _levelName = "STG_" + _stage + "-LVL_" + _level;
 
                 if (_stage == 0 && _level > 10)
                     continue;
 
                 // Times are read as strings under keys with "TimeCount" appended directly, without
                 // an underscore.
-                levelTimes += "\n" + _string1 + " =  " + PlayerPrefs.GetString(_string1 + "TimeCount");
+                levelTimes += "\n" + _levelName + " =  " + PlayerPrefs.GetString(_levelName + "TimeCount");
                 if (_stage == 0 && _level == 10)
                     levelTimes += "\n";
 

@@ -34,13 +34,13 @@ public class LevelSelection : MonoBehaviour
         rows = rows - 1;
 
         // find corners of our world space
-        var topLeft = Camera.main.ViewportToWorldPoint(new Vector3(1, 0, 10));
-        var bottomRight = Camera.main.ViewportToWorldPoint(new Vector3(0, 0, 10));
-        var topRight = Camera.main.ViewportToWorldPoint(new Vector3(0, .82f, 10));
+        var bottomRight = Camera.main.ViewportToWorldPoint(new Vector3(1, 0, 10));
+        var bottomLeft = Camera.main.ViewportToWorldPoint(new Vector3(0, 0, 10));
+        var topLeft = Camera.main.ViewportToWorldPoint(new Vector3(0, .82f, 10));
 
         // world space
-        var width = topLeft.x - bottomRight.x;
-        var height = topRight.y - bottomRight.y;
+        var width = bottomRight.x - bottomLeft.x;
+        var height = topLeft.y - bottomLeft.y;
 
         // set the buttonWidth and height for our grid
         this.frame = width / 20;
@@ -64,8 +64,7 @@ public class LevelSelection : MonoBehaviour
                 currentCol++;
             }
 
-            // The wrap check uses a fixed 4, so a row holds five buttons whatever cols is set to.
-            if (currentCol > 4)
+            if (currentCol > cols)
 			{
 				currentRow++;
                 startPosition.y -= this.vertSpace;

@@ -55,12 +55,12 @@ public class ScoreAlteration : MonoBehaviour {
         {
             for (int _level = 1; _level <= 20; _level++)
             {
-                string _string1 = "STG_" + _stage + "-LVL_" + _level;
+                string _levelName = "STG_" + _stage + "-LVL_" + _level;
 
                 if (_stage == 0 && _level > 10)
                     continue;
 
-                PlayerPrefs.SetInt(_string1 + "_KeyCount", 3);
+                PlayerPrefs.SetInt(_levelName + "_KeyCount", 3);
             }
         }
 
@@ -80,13 +80,13 @@ public class ScoreAlteration : MonoBehaviour {
         {
             for (int _level = 1; _level <= 20; _level++)
             {
-                string _string1 = "STG_" + _stage + "-LVL_" + _level;
+                string _levelName = "STG_" + _stage + "-LVL_" + _level;
 
                 if (_stage == 0 && _level > 10)
                     continue;
 
                 // Level range matches the debug screens: stage 0 has 10 levels, the rest 20.
-                PlayerPrefs.SetInt(_string1 + "_KeyCount", 0);
+                PlayerPrefs.SetInt(_levelName + "_KeyCount", 0);
             }
         }
 
