@@ -104,7 +104,7 @@ public class HUDControl : MonoBehaviour {
 	
 	void OnGUI()
 	{
-		string tempDisplayInt = displayintMAX.ToString();
+		string displayText = displayintMAX.ToString();
 		
 		if (displayHUD == true)
 		{
@@ -114,15 +114,15 @@ public class HUDControl : MonoBehaviour {
 			
 			
 			style.normal.textColor = Color.black;
-			GUI.Label(new Rect(HUDScreenPoint.x - widthAdd,HUDScreenPoint.y, styleWidth / 2, styleHeight / 2), tempDisplayInt, style);
-			GUI.Label(new Rect(HUDScreenPoint.x + widthAdd,HUDScreenPoint.y, styleWidth / 2, styleHeight / 2), tempDisplayInt, style);
+			GUI.Label(new Rect(HUDScreenPoint.x - widthAdd,HUDScreenPoint.y, styleWidth / 2, styleHeight / 2), displayText, style);
+			GUI.Label(new Rect(HUDScreenPoint.x + widthAdd,HUDScreenPoint.y, styleWidth / 2, styleHeight / 2), displayText, style);
 			
-			GUI.Label(new Rect(HUDScreenPoint.x,HUDScreenPoint.y - widthAdd, styleWidth / 2, styleHeight / 2), tempDisplayInt, style);
-			GUI.Label(new Rect(HUDScreenPoint.x,HUDScreenPoint.y + widthAdd, styleWidth / 2, styleHeight / 2), tempDisplayInt, style);
+			GUI.Label(new Rect(HUDScreenPoint.x,HUDScreenPoint.y - widthAdd, styleWidth / 2, styleHeight / 2), displayText, style);
+			GUI.Label(new Rect(HUDScreenPoint.x,HUDScreenPoint.y + widthAdd, styleWidth / 2, styleHeight / 2), displayText, style);
 			
 			
 			style.normal.textColor = Color.white;
-			GUI.Label(new Rect(HUDScreenPoint.x,HUDScreenPoint.y, styleWidth / 2, styleHeight / 2), tempDisplayInt, style);
+			GUI.Label(new Rect(HUDScreenPoint.x,HUDScreenPoint.y, styleWidth / 2, styleHeight / 2), displayText, style);
 			
 		}
 		
